@@ -1,0 +1,9 @@
+namespace TELTATRO.CoreKit
+{
+    public enum LogMessageType
+    {
+        Message,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace TELTATRO.CoreKit
+{
+    /// <summary>
+    /// Language names, most wanted first.
+    /// </summary>
+    public class StringList : List<string>
+    {
+    }
+}
